@@ -39,7 +39,8 @@ namespace Siemens.Welrator.Hmi.Utah.Logging
         /// </summary>
         public LoggingSnapIn()
             : base(new ViewDescriptor[]{new ViewDescriptor(TypeResolver.DataLog, typeof(DataLogEditorForm), ViewOpenMode.DockedWindow | ViewOpenMode.FloatingWindow), 
-															new ViewDescriptor(TypeResolver.EventLog, typeof(EventLogEditorForm), ViewOpenMode.DockedWindow | ViewOpenMode.FloatingWindow)}, 600)
+															new ViewDescriptor(TypeResolver.EventLog, typeof(EventLogEditorForm), ViewOpenMode.DockedWindow | ViewOpenMode.FloatingWindow),
+															new ViewDescriptor(TypeResolver.AuditTrailLog, typeof(AuditTrailLogEditorForm), ViewOpenMode.DockedWindow | ViewOpenMode.FloatingWindow)}, 600)
 		{
 		}
 
