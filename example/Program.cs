@@ -20,7 +20,7 @@ using Siemens.Welrator.Hmi.Utah.Message;
 using Siemens.Welrator.Hmi.Utah.Project;
 using Siemens.Welrator.Hmi.Utah.Tag;
 
-static class Program
+public static class Program
 {
     /// <summary>One device with three tags, two message classes and the three log folders.</summary>
     public static HmiProject BuildProject()

@@ -83,6 +83,6 @@ namespace Siemens.Welrator.Hmi.Utah.Common.UI.SnapInBaseUI
         public virtual bool IsVisible(Type hmiType, VisibleCases requestedCase) => false;
 
         /// <summary>A resource of the snap-in's own assembly.</summary>
-        protected object GetSnapInResource(string name) => new ResourceManager(GetType()).GetObject(name);
+        protected virtual object GetSnapInResource(string name) => new ResourceManager(GetType()).GetObject(name);
     }
 }
