@@ -87,10 +87,16 @@ public static class Program
             list.SmallImageList.Images.Add(snapIn.GetIcon(obj is IHmiFolder ? IconTypes.FolderClosed : IconTypes.Instance, obj));
             list.Items.Add(new ListViewItem(obj.Name, list.SmallImageList.Images.Count - 1) { Tag = obj, IndentCount = obj is HmiDevice ? 0 : 1 });
         }
-        list.SelectedIndexChanged += (s, e) => focus.SetSelectedComponents(list.SelectedItems.Cast<ListViewItem>().Select(i => i.Tag).ToArray());
+        bool showingFocus = false;
+        list.SelectedIndexChanged += (s, e) =>
+        {
+            if (!showingFocus) focus.SetSelectedComponents(list.SelectedItems.Cast<ListViewItem>().Select(i => i.Tag).ToArray());
+        };
         focus.SelectionChanged += (s, e) =>
         {
+            showingFocus = true;
             foreach (ListViewItem item in list.Items) item.Selected = focus.GetSelectedComponents().Cast<object>().Contains(item.Tag);
+            showingFocus = false;
         };
         list.ItemDrag += (s, e) => list.DoDragDrop(new DataObject(typeof(HmiObjectHandle[]).FullName,
             list.SelectedItems.Cast<ListViewItem>().Select(i => ((IHmiObject)i.Tag).Handle).ToArray()), DragDropEffects.Link);

@@ -52,11 +52,9 @@ namespace Siemens.Welrator.Hmi.Utah.Common.Base
             : base(obj)
         {
             PropertyName = propertyName;
-            OldValue = oldValue;
         }
 
         public string PropertyName { get; }
-        public object OldValue { get; }
     }
 
     public interface IHmiObject

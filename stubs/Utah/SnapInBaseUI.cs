@@ -22,12 +22,10 @@ namespace Siemens.Welrator.Hmi.Utah.Common.UI.SnapInBaseUI
         {
             HmiType = hmiType;
             ViewType = viewType;
-            OpenMode = openMode;
         }
 
         public Type HmiType { get; }
         public Type ViewType { get; }
-        public ViewOpenMode OpenMode { get; }
     }
 
     public abstract class SnapInBaseUI : ICommandTarget
