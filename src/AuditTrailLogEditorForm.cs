@@ -3,6 +3,7 @@ namespace Siemens.Welrator.Hmi.Utah.Logging
     using System;
     using System.Collections;
     using System.Drawing;
+    using System.Linq;
     using System.Windows.Forms;
 
     using Siemens.Welrator.Hmi.Utah.Common.Base;
@@ -102,7 +103,7 @@ namespace Siemens.Welrator.Hmi.Utah.Logging
                 // under its handle is taken instead.
                 if (!(log is HmiAuditTrailLog))
                 {
-                    log = this.managerHost[TypeResolver.AuditTrailLog].GetHmiObjectCollection(null, log.Handle)[0];
+                    log = this.managerHost[TypeResolver.AuditTrailLog].GetHmiObjectCollection(null, log.Handle).FirstOrDefault();
                 }
 
                 // The type check also rejects a non-log object that survived the lookup above, so
@@ -217,7 +218,7 @@ namespace Siemens.Welrator.Hmi.Utah.Logging
             // determine if event was send from HmiObject
             try
             {
-                changedEventArgs = e as ObjectChangedEventArgs;
+                changedEventArgs = (ObjectChangedEventArgs)e;
             }
             catch (System.SystemException ex)
             {

@@ -237,8 +237,8 @@ namespace Siemens.Welrator.Hmi.Utah.Logging
 					}
 					else
 					{
-						// Other instance types get the historical data folder icon.
-						icon = GetSnapInResource("HistoricalDataFolderOpenedIcon") as System.Drawing.Icon;
+						// Other instance types get the historical data instance icon.
+						icon = GetSnapInResource("HistoricalDataInstanceIcon") as System.Drawing.Icon;
 					}
 					break;
 				default:

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Siemens.Welrator.Hmi.Utah.Common.Base;
 using Siemens.Welrator.Hmi.Utah.Common.Services;
@@ -155,6 +156,22 @@ namespace Siemens.Welrator.Hmi.Utah.Logging.Tests
             log.EnableAtSysStart = true;
             Assert.True(Find<CheckBox>("ckbEnableAtSysStart").Checked);
             Assert.Empty(Transactions);
+
+            // A modification announced without a property name leaves the view open.
+            HmiFolder folder = host.Folder(TypeResolver.AuditTrailLog);
+            var modified = (HmiObjectEventHandler)typeof(HmiObject).GetField("ObjectModifiedEvent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(folder);
+            modified(folder, new HmiObjectEventArgs(folder));
+            Assert.False(view.IsDisposed);
+
+            // A device type change keeps a log that lies in a sub folder of the opened folder.
+            Host nested = new Host();
+            HmiAuditTrailLog nestedLog = nested.Get<HmiAuditTrailLog>();
+            nestedLog.Parent = nested.Project.Add(new HmiFolder(TypeResolver.AuditTrailLog, 0, 6), nested.Folder(TypeResolver.AuditTrailLog));
+            using (GridViewBase nestedView = nested.Open(TypeResolver.AuditTrailLog))
+            {
+                nested.Get<HmiDevice>().DeviceType = "Panel";
+                Assert.Same(nestedLog, nestedView.Controls.OfType<AuditTrailLogEditorControl>().Single().SelectedObject);
+            }
 
             // With no log, or several, under the folder the error is written to the console and the log file.
             foreach (int logs in new[] { 0, 2 })

@@ -52,7 +52,7 @@ namespace Siemens.Welrator.Hmi.Utah.Logging.Tests
             snapIn.GetIcon(IconTypes.Instance, TypeResolver.Tag);
 
             Assert.Equal(new[] { "DataLogFolderOpenedIcon", "EventLogFolderOpenedIcon", "HistoricalDataFolderOpenedIcon",
-                                 "DataLogInstanceIcon", "EventLogInstanceIcon", "HistoricalDataFolderOpenedIcon",
+                                 "DataLogInstanceIcon", "EventLogInstanceIcon", "HistoricalDataInstanceIcon",
                                  "EventLogFolderClosedIcon", "DataLogFolderOpenedIcon", "HistoricalDataInstanceIcon" }, snapIn.Asked);
             Assert.NotNull(new Host().SnapIn.GetIcon(IconTypes.Instance, host.Get<HmiTag>()));
         }
