@@ -199,7 +199,7 @@ namespace Siemens.Welrator.Hmi.Utah.Logging
 			else if (args.Effect == DragDropEffects.Link && dropTarget is IHmiEventLog)
 			{
 				// The event log's handle is what a message class's Archive property takes.
-				HmiObjectHandle actDataLogHandle = dropTarget.Handle;
+				HmiObjectHandle actEventLogHandle = dropTarget.Handle;
 				IProjectMerger merger = GetMerger(args.Data);
 				foreach (object obj in merger.GetRootObjects())
 				{
@@ -213,7 +213,7 @@ namespace Siemens.Welrator.Hmi.Utah.Logging
 							{
 								// Replaces the previous archive of the message class with the
 								// target event log.
-								msg.Archive = actDataLogHandle;
+								msg.Archive = actEventLogHandle;
 							}
 						}
 					}
