@@ -90,10 +90,10 @@ namespace Siemens.Welrator.Hmi.Utah.Logging
 						ISnapInHost mySnapInHost = Context.GetService(typeof(ISnapInHost)) as ISnapInHost;
 						if (mySnapInHost != null)
 						{
-							ICommandTarget project = mySnapInHost[TypeResolver.Tag] as ICommandTarget;
-							if (project != null)
+							ICommandTarget tagSnapIn = mySnapInHost[TypeResolver.Tag] as ICommandTarget;
+							if (tagSnapIn != null)
 							{
-								activated = project.OnCommand(sender, commandArgs);
+								activated = tagSnapIn.OnCommand(sender, commandArgs);
 							}
 						}
 					}
