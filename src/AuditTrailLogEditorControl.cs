@@ -187,12 +187,12 @@ namespace Siemens.Welrator.Hmi.Utah.Logging
                 this.tvEventTree.Nodes[0].Nodes[1].Text = resourceAuditTrailLogEditorControl.GetString("NodeLowFreeLimit.Text");
             }
 
-			System.Resources.ResourceManager resourceControlTriggerEditorControl = new System.Resources.ResourceManager(typeof(FunctionListView));
-			if (resourceControlTriggerEditorControl != null)
+			System.Resources.ResourceManager resourceFunctionListView = new System.Resources.ResourceManager(typeof(FunctionListView));
+			if (resourceFunctionListView != null)
 			{
 				// Both lists use the same header key from the FunctionListView resources.
-				this.functLstViewCriticalSpaceLimit.HeaderText =  resourceControlTriggerEditorControl.GetString("ControlHeader");
-			    this.functLstViewLowSpaceLimit.HeaderText =  resourceControlTriggerEditorControl.GetString("ControlHeader");
+				this.functLstViewCriticalSpaceLimit.HeaderText =  resourceFunctionListView.GetString("ControlHeader");
+			    this.functLstViewLowSpaceLimit.HeaderText =  resourceFunctionListView.GetString("ControlHeader");
 			}			
 			
 			this.ResumeLayout();
