@@ -122,7 +122,6 @@ namespace Siemens.Welrator.Hmi.Utah.Logging
         protected override void DoInitializeUtahComponent()
         {
             base.DoInitializeUtahComponent();
-            System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(AuditTrailLogEditorForm));
             // Layout is suspended while the control is configured and added, and resumed without
             // forcing an immediate layout pass.
             this.SuspendLayout();
