@@ -5,7 +5,6 @@ using Siemens.Welrator.Hmi.Utah.Common.UI.GridControl;
 using Siemens.Welrator.Hmi.Utah.Common.UI.GridControl.Plugins.UtahDependencies;
 
 using Siemens.Welrator.Hmi.Utah.Common.UtahString;
-using UtahStringLib = Siemens.Welrator.Hmi.Utah.Common.UtahString.UtahStringLib;
 
 namespace Siemens.Welrator.Hmi.Utah.Logging
 {
